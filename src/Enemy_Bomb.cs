@@ -1,0 +1,50 @@
+/*
+ * Sets the throw animation flags and spawns a bomb prefab with an upward speed of 2.5, offset by
+ * xx and yy and moving sideways at bb.
+ */
+using UnityEngine;
+
+public class Enemy_Bomb : MonoBehaviour {
+	public GameObject bullet2; // プレハブ弾２
+
+	protected Animator animator;
+
+	private bool grounded = false; // 地面に接しているか
+	private float xx;
+	private float yy;
+	private float bb;
+	private GameObject S;
+
+	private float timer;
+
+	private void Start () {
+
+	}
+	private void Update () {
+
+	}
+	public void Move(){
+		animator.SetBool("sit", true);
+		animator.SetBool("throw", true);
+		
+	}
+	//弾の終了
+	private void move_end(){
+		//弾を発射するアニメーションを終了して
+
+		animator.SetBool("sit", false);
+		animator.SetBool("throw", false);
+		
+		// Clearing move relies on an Enemy_A component on the same object.
+		Enemy_A Ene = gameObject.GetComponent<Enemy_A>();
+		
+		timer = 0;
+		Ene.move = false;
+	}
+	public void Bomb_throw (){
+		GameObject S = Instantiate(bullet2, new Vector2(transform.position.x + xx, transform.position.y + yy), Quaternion.identity) as GameObject;
+		// Strips the "(Clone)" suffix Unity adds, so the bomb keeps the prefab's name.
+		S.name = S.name.Replace ("(Clone)", string.Empty);
+		S.rigidbody2D.velocity = new Vector2(bb, 2.5f);
+	}
+}
