@@ -1,0 +1,83 @@
+// The host's part for the tests: builds what a scene would hold and runs it through the stand-in.
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+static class World
+{
+	// A fresh scene named level, with no saved settings, repeatable randomness and a SoundManager
+	// whose clips are named bgm0, se0, voice0 ...
+	public static SoundManager Load(string level)
+	{
+		Host.Reset();
+		PlayerPrefs.DeleteAll();
+		UnityEngine.Random.seed = 1;
+		Application.LoadLevel(level);
+		Host.Run(1);
+		var sm = Add<SoundManager>("SoundManager");
+		sm.BGM = Clips("bgm");
+		sm.SE = Clips("se");
+		sm.Voice = Clips("voice");
+		return sm;
+	}
+
+	static AudioClip[] Clips(string kind)
+	{
+		var clips = new AudioClip[20];
+		for (int i = 0; i < clips.Length; i++) clips[i] = new AudioClip(kind + i);
+		return clips;
+	}
+
+	public static T Add<T>(string name, Component parent = null) where T : Component, new()
+	{
+		var go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent.transform;
+		return go.AddComponent<T>();
+	}
+
+	public static T With<T>(this Component c) where T : Component, new() { return c.gameObject.AddComponent<T>(); }
+
+	public static Text[] Texts(int n, Component parent = null)
+	{
+		var texts = new Text[n];
+		for (int i = 0; i < n; i++) texts[i] = Add<Text>("text" + i, parent);
+		return texts;
+	}
+
+	// A player as a stage holds it, standing at the origin.
+	public static Player Player()
+	{
+		var p = Add<Player>("Player");
+		p.tag = "Player";
+		p.With<Player_point>();
+		p.With<Animator>();
+		p.With<Rigidbody2D>();
+		p.With<BoxCollider2D>().size = new Vector2(0.1f, 0.3f);
+		p.With<SpriteRenderer>();
+		p.groundlayer = 1 << 8;
+		p.spd = 50; p.spdM = 2; p.jump = 4; p.bullet_time = 0.2f;
+		p.roll_spd = 3; p.roll_time_rimit = 0.2f; p.blink = 1; p.muteki_f = 0.5f;
+		return p;
+	}
+
+	public static GameObject Ground(float y)
+	{
+		var g = new GameObject("ground") { layer = 8, tag = "Ground" };
+		g.AddComponent<BoxCollider2D>().size = new Vector2(10, 0.2f);
+		g.transform.position = new Vector3(0, y, 0);
+		return g;
+	}
+
+	public static void Press(string input, float value, int frames = 1)
+	{
+		Input.Hold(input, value);
+		Host.Run(frames);
+		Input.Hold(input, 0);
+	}
+
+	public static void Seconds(float s) { Host.Run((int)Math.Round(s / 0.02f)); }
+
+	public static string Playing(AudioSource source) { return source.isPlaying ? source.clip.name : null; }
+}
