@@ -1,5 +1,6 @@
 // The host's part for the tests: builds what a scene would hold and runs it through the stand-in.
 using System;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -46,12 +47,55 @@ static class World
 		return texts;
 	}
 
+	// A UI script on its own object, each named Text (or Text[] and Image[] of three) field
+	// filled with children of that object named after the field.
+	public static T Ui<T>(string name, string fields) where T : Component, new()
+	{
+		T ui = Add<T>(name);
+		foreach (string n in fields.Split(' '))
+		{
+			FieldInfo f = typeof(T).GetField(n);
+			if (f.FieldType == typeof(Text)) f.SetValue(ui, Add<Text>(n, ui));
+			else if (f.FieldType == typeof(Text[])) f.SetValue(ui, new[] { Add<Text>(n + 0, ui), Add<Text>(n + 1, ui), Add<Text>(n + 2, ui) });
+			else f.SetValue(ui, new[] { Add<Image>(n + 0, ui), Add<Image>(n + 1, ui), Add<Image>(n + 2, ui) });
+		}
+		return ui;
+	}
+
+	public static UI_stage Hud(string name = "Canvas_UI_score(Clone)")
+	{
+		var hud = Ui<UI_stage>(name, "aoudience aoudience_now aoudience_high time voltage gun");
+		hud.timer = 60;
+		return hud;
+	}
+
+	const string ScoreTexts = "Scere take mission_1 mission_2 mission_3 mission_11 mission_22 mission_33 aoudience aoudience_new aoudience_high ne_re_give ne_re_give_image";
+
+	// The result screen, its children hidden until it opens.
+	public static UI_stop_B Result()
+	{
+		var b = Ui<UI_stop_B>("Canvas_UI_Stop", ScoreTexts + " rank_A rank_B");
+		b.rank = new[] { 100, 1000, 10000, 50000, 100000, 150000, 200000 };
+		b.next_stage = "Stage_1-2";
+		b.nokori_stage = 1;
+		foreach (Transform c in b.transform) c.gameObject.SetActiveRecursively(false);
+		return b;
+	}
+
+	public static UI_stop_C Pause()
+	{
+		var c = Ui<UI_stop_C>("Canvas_UI_pouse", ScoreTexts);
+		c.nokori_stage = 1;
+		foreach (Transform t in c.transform) t.gameObject.SetActiveRecursively(false);
+		return c;
+	}
+
 	// A player as a stage holds it, standing at the origin.
 	public static Player Player()
 	{
 		var p = Add<Player>("Player");
 		p.tag = "Player";
-		p.With<Player_point>();
+		p.With<Player_point>().ff = 10;
 		p.With<Animator>();
 		p.With<Rigidbody2D>();
 		p.With<BoxCollider2D>().size = new Vector2(0.1f, 0.3f);
