@@ -114,6 +114,20 @@ static class World
 		return g;
 	}
 
+	// A score pop prefab: a UI_pop over its Text.
+	public static GameObject Pop()
+	{
+		var pop = Host.Prefab("pop");
+		pop.AddComponent<UI_pop>().text = Add<Text>("pop_text", pop.transform);
+		return pop;
+	}
+
+	// A prefab of name with component T.
+	public static T Prefab<T>(string name) where T : Component, new()
+	{
+		return Host.Prefab(name).AddComponent<T>();
+	}
+
 	public static void Press(string input, float value, int frames = 1)
 	{
 		Input.Hold(input, value);
