@@ -18,7 +18,7 @@ public class Enemy_Bomb : MonoBehaviour {
 	private float timer;
 
 	private void Start () {
-
+		animator = GetComponent<Animator>();
 	}
 	private void Update () {
 
