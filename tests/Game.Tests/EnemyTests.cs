@@ -160,4 +160,200 @@ public class EnemyTests
 		a.SendMessage("move_end");
 		Assert.False(a.move || Anim(a).GetBool("throw"));
 	}
+
+	static Enemy_Spawn Spawner(float playerX)
+	{
+		World.Load("Stage_1-1");
+		World.Player().transform.position = new Vector3(playerX, 0, 0);
+		var s = World.Add<Enemy_Spawn>("spawner");
+		s.Enemy = Host.Prefab("soldier");
+		s.Enemys = new GameObject[0];
+		s.on = true; s.dis = 2; s.disy = 2; s.rimit = 0.1f;
+		return s;
+	}
+
+	[Fact]
+	public void J31_spawner_waits_for_its_enemy_and_the_player()
+	{
+		var s = Spawner(1);
+		World.Seconds(1);
+		Assert.Single(All("soldier(Clone)"));
+		Object.Destroy(All("soldier(Clone)")[0]);
+		World.Seconds(0.1f);
+		Assert.Empty(All("soldier(Clone)"));
+		World.Seconds(0.04f);
+		Assert.Single(All("soldier(Clone)"));
+		var ground = World.Ground(5).GetComponent<BoxCollider2D>();
+		s.camera_on = true;
+		s.SendMessage("OnTriggerEnter2D", ground);
+		s.SendMessage("OnTriggerExit2D", World.Add<BoxCollider2D>("other"));
+		Assert.False(s.on);
+		s.SendMessage("OnTriggerExit2D", ground);
+		Assert.True(s.on);
+		GameObject.FindGameObjectWithTag("Player").transform.position = new Vector3(3, 0, 0);
+		Object.Destroy(All("soldier(Clone)")[0]);
+		World.Seconds(1);
+		Assert.Empty(All("soldier(Clone)"));
+	}
+
+	[Fact]
+	public void J31_spawner_reverse_picks_from_Enemys_and_destroy()
+	{
+		var s = Spawner(1);
+		s.reverse = true; s.destroy = true;
+		s.Enemys = new[] { Host.Prefab("a"), Host.Prefab("b") };
+		World.Seconds(1);
+		Assert.Empty(All("a(Clone)"));
+		GameObject.FindGameObjectWithTag("Player").transform.position = new Vector3(0, 3, 0);
+		World.Seconds(0.2f);
+		Assert.Single(System.Array.FindAll(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "a(Clone)" || g.name == "b(Clone)"));
+		Assert.True(s == null);
+	}
+
+	[Fact]
+	public void J32_helicopter_chases_then_falls_and_crashes()
+	{
+		var h = Enemy<heri_move>(5);
+		h.spd = 100; h.spdy = 10; h.spdM = 1; h.dis = 1; h.dis2 = 1; h.think = 0.1f; h.max = 2; h.mission3 = true;
+		h.item = World.Prefab<Rigidbody2D>("item").gameObject;
+		h.bomb = Host.Prefab("blast");
+		h.GetComponent<Enemy_p>().point_MAX = 70;
+		var area = World.Add<CircleCollider2D>("voltage_area", h);
+		area.enabled = false;
+		area.With<SpriteRenderer>().enabled = false;
+		World.Seconds(0.5f);
+		Assert.Equal(1f, h.rigidbody2D.velocity.x);
+		Assert.True(h.rigidbody2D.velocity.y > 0);
+		Assert.Equal(1.2f, h.transform.localScale.x);
+		h.SendMessage("Blink");
+		Host.Run(1);
+		Assert.Equal(0.5f, h.renderer.material.color.g, 3);
+		h.SendMessage("Blink");
+		Assert.Equal(70, h.GetComponent<Enemy_p>().point);
+		Assert.Equal(-2f, h.rigidbody2D.velocity.y);
+		Assert.True(area.enabled && area.renderer.enabled);
+		Host.Run(1);
+		Assert.True(h.transform.rotation.z != 0);
+		var shot = new GameObject("shot") { tag = "Bullet_p" };
+		h.SendMessage("OnCollisionEnter2D", new Collision2D(shot));
+		h.SendMessage("OnCollisionEnter2D", new Collision2D(GameObject.Find("ground")));
+		Host.Run(1);
+		Assert.Equal(1, PlayerPrefs.GetInt("mission3"));
+		Assert.Single(All("blast(Clone)"));
+		Assert.Equal(2f, All("item(Clone)")[0].rigidbody2D.velocity.y);
+		Assert.True(h == null);
+	}
+
+	static Canon_AI Turret(string mode)
+	{
+		var c = Enemy<Canon_AI>(2);
+		c.AI = mode; c.think = 0.5f; c.rimit = 0.1f; c.shot_spd = 2; c.max = 2;
+		c.shot = World.Prefab<Rigidbody2D>("shell").gameObject;
+		c.bomb = Host.Prefab("blast");
+		return c;
+	}
+
+	[Fact]
+	public void J33_turret_switches_on_fires_and_breaks()
+	{
+		var c = Turret("RIGHT");
+		World.Seconds(0.5f);
+		Assert.Empty(All("shell(Clone)"));
+		World.Seconds(0.2f);
+		Assert.Equal(2f, All("shell(Clone)")[0].rigidbody2D.velocity.x);
+		Assert.Equal("se6", World.Playing(SoundManager.Instance.SEsource));
+		Assert.True(c.transform.rotation.z > 0);
+		World.Seconds(0.4f);
+		int fired = All("shell(Clone)").Length;
+		World.Seconds(0.4f);
+		Assert.Equal(fired, All("shell(Clone)").Length);
+		c.GetComponent<Enemy_p>().point_MAX = 60;
+		c.SendMessage("Blink");
+		Host.Run(1);
+		Assert.Equal(0.5f, c.renderer.material.color.b, 3);
+		c.SendMessage("Blink");
+		Assert.Equal(60, c.GetComponent<Enemy_p>().point);
+		Host.Run(1);
+		Assert.Single(All("blast(Clone)"));
+		Assert.True(c == null);
+	}
+
+	[Fact]
+	public void J33_turret_modes_down_left_and_chase()
+	{
+		Turret("DOWN");
+		World.Seconds(0.7f);
+		Assert.Equal(-0.1f, All("shell(Clone)")[0].transform.position.y, 4);
+		Assert.Equal(0f, All("shell(Clone)")[0].rigidbody2D.velocity.x);
+		Turret("LEFT");
+		World.Seconds(0.7f);
+		Assert.Equal(-2f, All("shell(Clone)")[0].rigidbody2D.velocity.x);
+		var c = Turret("CHASE");
+		GameObject.FindGameObjectWithTag("Player").transform.position = new Vector3(0, 2, 0);
+		World.Seconds(0.7f);
+		Assert.Equal(new Vector2(0, 2), All("shell(Clone)")[0].rigidbody2D.velocity);
+		Assert.Equal(1f, c.transform.rotation.z, 3);
+	}
+
+	static Enemy_boss_A Boss(float playerX, bool spawn)
+	{
+		var b = Enemy<Enemy_boss_A>(playerX);
+		b.groundlayer = 1 << 8;
+		b.max = 2; b.blink = 1; b.spd = 100; b.spdM = 1; b.throw_pow = 1; b.shot_pow = 2; b.Enemy_Spawn = spawn;
+		b.bulletA = new[] { World.Prefab<Rigidbody2D>("shotA").gameObject, World.Prefab<Rigidbody2D>("kickA").gameObject };
+		b.bulletB = new[] { World.Prefab<Rigidbody2D>("bombB").gameObject, World.Prefab<Rigidbody2D>("bombB").gameObject };
+		b.voltage = Host.Prefab("volt");
+		b.With<Enemy_boss_AI>().moving = new[] { "shot" };
+		return b;
+	}
+
+	[Fact]
+	public void J34_boss_throws_shoots_and_ends_the_stage_through_the_HUD()
+	{
+		var b = Boss(3, false);
+		var sm = SoundManager.Instance;
+		var hud = World.Hud();
+		World.Result();
+		Host.Run(1);
+		Assert.True(b.move && Anim(b).GetBool("throw"));
+		b.SendMessage("Bomb_throw");
+		Assert.Equal(2, All("bombB").Length);
+		Assert.Equal("se16", World.Playing(sm.SEsource));
+		b.SendMessage("move_end");
+		Host.Run(1);
+		Assert.True(Anim(b).GetBool("shot"));
+		b.SendMessage("Shot_A");
+		Assert.Equal(new Vector2(-2, 0), All("shotA")[0].rigidbody2D.velocity);
+		Assert.Equal("se6", World.Playing(sm.SEsource));
+		b.SendMessage("Blink");
+		Host.Run(1);
+		Assert.Equal(0.5f, b.renderer.material.color.r, 3);
+		b.SendMessage("Blink");
+		Host.Run(1);
+		Assert.True(b.Damage);
+		Assert.Equal("voice15", World.Playing(sm.VoiceSource));
+		World.Seconds(1.4f);
+		Assert.Equal(100 - Mathf.CeilToInt(hud.f), PlayerPrefs.GetInt("mission3"));
+		Assert.True(hud.f > 58);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Null(GameObject.Find("Canvas_UI_score(Clone)"));
+	}
+
+	[Fact]
+	public void J34_boss_kicks_near_the_player_and_with_Enemy_Spawn_just_goes()
+	{
+		var b = Boss(0.1f, true);
+		var player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
+		Host.Run(2);
+		Assert.Single(All("volt"));
+		Assert.Equal(-1f, b.transform.localScale.x);
+		b.SendMessage("hi_kick");
+		Assert.Equal("se15", World.Playing(SoundManager.Instance.SEsource));
+		Assert.True(player.Damage);
+		Assert.Equal(new Vector2(-4, 6), player.rigidbody2D.velocity);
+		b.max = 0;
+		World.Seconds(1.4f);
+		Assert.True(b == null);
+		Assert.Equal(0, PlayerPrefs.GetInt("mission3"));
+	}
 }
