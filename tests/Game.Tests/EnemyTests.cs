@@ -30,7 +30,6 @@ public class EnemyTests
 	}
 
 	static Animator Anim(Component c) { return c.GetComponent<Animator>(); }
-	static GameObject[] All(string name) { return System.Array.FindAll(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == name); }
 
 	[Fact]
 	public void J26_soldier_obeys_its_messages_and_goes_after_max_hits()
@@ -44,13 +43,13 @@ public class EnemyTests
 		Assert.Equal(-1f, a.rigidbody2D.velocity.x);
 		Assert.Equal(-1f, a.transform.localScale.x);
 		a.SendMessage("Shot");
-		Assert.Equal(-0.05f, All("shot")[0].transform.position.x, 4);
-		Assert.True(All("shot")[0].transform.rotation.y > 0);
+		Assert.Equal(-0.05f, World.All("shot")[0].transform.position.x, 4);
+		Assert.True(World.All("shot")[0].transform.rotation.y > 0);
 		a.SendMessage("Jump");
 		Assert.Equal(3f, a.rigidbody2D.velocity.y);
 		a.SendMessage("sit");
 		a.SendMessage("Shot");
-		Assert.Single(All("shot"));
+		Assert.Single(World.All("shot"));
 		Assert.False(a.GetComponent<BoxCollider2D>().enabled);
 		a.SendMessage("move_off");
 		a.SendMessage("stand");
@@ -59,13 +58,13 @@ public class EnemyTests
 		a.SendMessage("Bomb");
 		Assert.True(a.move && Anim(a).GetBool("throw"));
 		a.SendMessage("Bomb_throw");
-		Assert.Equal(new Vector2(-1, 2.5f), All("bomb")[0].rigidbody2D.velocity);
+		Assert.Equal(new Vector2(-1, 2.5f), World.All("bomb")[0].rigidbody2D.velocity);
 		a.SendMessage("move_end");
 		Assert.False(a.move || Anim(a).GetBool("throw"));
 		a.SendMessage("kick");
 		Assert.True(Anim(a).GetBool("kick"));
 		a.SendMessage("kick_throw");
-		Assert.Equal(2, All("shot").Length + All("bomb").Length - 1);
+		Assert.Equal(2, World.All("shot").Length + World.All("bomb").Length - 1);
 		a.SendMessage("Blink");
 		Assert.Equal(0, p.point);
 		a.SendMessage("Blink");
@@ -91,7 +90,7 @@ public class EnemyTests
 		a.rigidbody2D.velocity = new Vector2(0, 0);
 		World.Seconds(0.5f);
 		Assert.Equal(0f, a.rigidbody2D.velocity.y);
-		Assert.True(a.rigidbody2D.velocity.x > 0 || All("shot").Length > 0 || a.move);
+		Assert.True(a.rigidbody2D.velocity.x > 0 || World.All("shot").Length > 0 || a.move);
 	}
 
 	[Fact]
@@ -102,11 +101,11 @@ public class EnemyTests
 		ai.rimit = 1;
 		World.Seconds(0.4f);
 		Assert.True(Anim(a).GetBool("sit") && a.move);
-		Assert.Empty(All("shot"));
+		Assert.Empty(World.All("shot"));
 		World.Seconds(0.2f);
 		Assert.False(Anim(a).GetBool("sit"));
 		Assert.Equal(1f, a.transform.localScale.x);
-		Assert.NotEmpty(All("shot"));
+		Assert.NotEmpty(World.All("shot"));
 		ai.Bomb = true;
 		World.Seconds(1);
 		Assert.True(Anim(a).GetBool("throw"));
@@ -139,15 +138,15 @@ public class EnemyTests
 		m.b = 2; m.move = true;
 		Host.Run(1);
 		m.SendMessage("Shot");
-		Assert.Equal(-0.1f, All("shot")[0].GetComponent<bullet_A>().x);
+		Assert.Equal(-0.1f, World.All("shot")[0].GetComponent<bullet_A>().x);
 		Anim(m).SetBool("up", true);
 		m.SendMessage("Shot");
-		Assert.True(All("shot")[1].GetComponent<bullet_A>().up);
+		Assert.True(World.All("shot")[1].GetComponent<bullet_A>().up);
 		m.SendMessage("Bomb");
 		Assert.True(Anim(m).GetBool("sit") && Anim(m).GetBool("throw"));
 		m.SendMessage("Bomb_throw");
-		Assert.Equal(new Vector2(-2, 2.5f), All("bomb")[0].rigidbody2D.velocity);
-		Assert.Equal(-0.05f, All("bomb")[0].transform.position.x, 4);
+		Assert.Equal(new Vector2(-2, 2.5f), World.All("bomb")[0].rigidbody2D.velocity);
+		Assert.Equal(-0.05f, World.All("bomb")[0].transform.position.x, 4);
 		m.SendMessage("move_end");
 		Assert.False(m.move || Anim(m).GetBool("throw"));
 		var a = Soldier(2);
@@ -177,12 +176,12 @@ public class EnemyTests
 	{
 		var s = Spawner(1);
 		World.Seconds(1);
-		Assert.Single(All("soldier(Clone)"));
-		Object.Destroy(All("soldier(Clone)")[0]);
+		Assert.Single(World.All("soldier(Clone)"));
+		Object.Destroy(World.All("soldier(Clone)")[0]);
 		World.Seconds(0.1f);
-		Assert.Empty(All("soldier(Clone)"));
+		Assert.Empty(World.All("soldier(Clone)"));
 		World.Seconds(0.04f);
-		Assert.Single(All("soldier(Clone)"));
+		Assert.Single(World.All("soldier(Clone)"));
 		var ground = World.Ground(5).GetComponent<BoxCollider2D>();
 		s.camera_on = true;
 		s.SendMessage("OnTriggerEnter2D", ground);
@@ -191,9 +190,9 @@ public class EnemyTests
 		s.SendMessage("OnTriggerExit2D", ground);
 		Assert.True(s.on);
 		GameObject.FindGameObjectWithTag("Player").transform.position = new Vector3(3, 0, 0);
-		Object.Destroy(All("soldier(Clone)")[0]);
+		Object.Destroy(World.All("soldier(Clone)")[0]);
 		World.Seconds(1);
-		Assert.Empty(All("soldier(Clone)"));
+		Assert.Empty(World.All("soldier(Clone)"));
 	}
 
 	[Fact]
@@ -203,7 +202,7 @@ public class EnemyTests
 		s.reverse = true; s.destroy = true;
 		s.Enemys = new[] { Host.Prefab("a"), Host.Prefab("b") };
 		World.Seconds(1);
-		Assert.Empty(All("a(Clone)"));
+		Assert.Empty(World.All("a(Clone)"));
 		GameObject.FindGameObjectWithTag("Player").transform.position = new Vector3(0, 3, 0);
 		World.Seconds(0.2f);
 		Assert.Single(System.Array.FindAll(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "a(Clone)" || g.name == "b(Clone)"));
@@ -239,8 +238,8 @@ public class EnemyTests
 		h.SendMessage("OnCollisionEnter2D", new Collision2D(GameObject.Find("ground")));
 		Host.Run(1);
 		Assert.Equal(1, PlayerPrefs.GetInt("mission3"));
-		Assert.Single(All("blast(Clone)"));
-		Assert.Equal(2f, All("item(Clone)")[0].rigidbody2D.velocity.y);
+		Assert.Single(World.All("blast(Clone)"));
+		Assert.Equal(2f, World.All("item(Clone)")[0].rigidbody2D.velocity.y);
 		Assert.True(h == null);
 	}
 
@@ -258,15 +257,15 @@ public class EnemyTests
 	{
 		var c = Turret("RIGHT");
 		World.Seconds(0.5f);
-		Assert.Empty(All("shell(Clone)"));
+		Assert.Empty(World.All("shell(Clone)"));
 		World.Seconds(0.2f);
-		Assert.Equal(2f, All("shell(Clone)")[0].rigidbody2D.velocity.x);
+		Assert.Equal(2f, World.All("shell(Clone)")[0].rigidbody2D.velocity.x);
 		Assert.Equal("se6", World.Playing(SoundManager.Instance.SEsource));
 		Assert.True(c.transform.rotation.z > 0);
 		World.Seconds(0.4f);
-		int fired = All("shell(Clone)").Length;
+		int fired = World.All("shell(Clone)").Length;
 		World.Seconds(0.4f);
-		Assert.Equal(fired, All("shell(Clone)").Length);
+		Assert.Equal(fired, World.All("shell(Clone)").Length);
 		c.GetComponent<Enemy_p>().point_MAX = 60;
 		c.SendMessage("Blink");
 		Host.Run(1);
@@ -274,7 +273,7 @@ public class EnemyTests
 		c.SendMessage("Blink");
 		Assert.Equal(60, c.GetComponent<Enemy_p>().point);
 		Host.Run(1);
-		Assert.Single(All("blast(Clone)"));
+		Assert.Single(World.All("blast(Clone)"));
 		Assert.True(c == null);
 	}
 
@@ -283,15 +282,15 @@ public class EnemyTests
 	{
 		Turret("DOWN");
 		World.Seconds(0.7f);
-		Assert.Equal(-0.1f, All("shell(Clone)")[0].transform.position.y, 4);
-		Assert.Equal(0f, All("shell(Clone)")[0].rigidbody2D.velocity.x);
+		Assert.Equal(-0.1f, World.All("shell(Clone)")[0].transform.position.y, 4);
+		Assert.Equal(0f, World.All("shell(Clone)")[0].rigidbody2D.velocity.x);
 		Turret("LEFT");
 		World.Seconds(0.7f);
-		Assert.Equal(-2f, All("shell(Clone)")[0].rigidbody2D.velocity.x);
+		Assert.Equal(-2f, World.All("shell(Clone)")[0].rigidbody2D.velocity.x);
 		var c = Turret("CHASE");
 		GameObject.FindGameObjectWithTag("Player").transform.position = new Vector3(0, 2, 0);
 		World.Seconds(0.7f);
-		Assert.Equal(new Vector2(0, 2), All("shell(Clone)")[0].rigidbody2D.velocity);
+		Assert.Equal(new Vector2(0, 2), World.All("shell(Clone)")[0].rigidbody2D.velocity);
 		Assert.Equal(1f, c.transform.rotation.z, 3);
 	}
 
@@ -317,13 +316,13 @@ public class EnemyTests
 		Host.Run(1);
 		Assert.True(b.move && Anim(b).GetBool("throw"));
 		b.SendMessage("Bomb_throw");
-		Assert.Equal(2, All("bombB").Length);
+		Assert.Equal(2, World.All("bombB").Length);
 		Assert.Equal("se16", World.Playing(sm.SEsource));
 		b.SendMessage("move_end");
 		Host.Run(1);
 		Assert.True(Anim(b).GetBool("shot"));
 		b.SendMessage("Shot_A");
-		Assert.Equal(new Vector2(-2, 0), All("shotA")[0].rigidbody2D.velocity);
+		Assert.Equal(new Vector2(-2, 0), World.All("shotA")[0].rigidbody2D.velocity);
 		Assert.Equal("se6", World.Playing(sm.SEsource));
 		b.SendMessage("Blink");
 		Host.Run(1);
@@ -345,7 +344,7 @@ public class EnemyTests
 		var b = Boss(0.1f, true);
 		var player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
 		Host.Run(2);
-		Assert.Single(All("volt"));
+		Assert.Single(World.All("volt"));
 		Assert.Equal(-1f, b.transform.localScale.x);
 		b.SendMessage("hi_kick");
 		Assert.Equal("se15", World.Playing(SoundManager.Instance.SEsource));

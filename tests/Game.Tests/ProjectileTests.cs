@@ -3,7 +3,6 @@ using Xunit;
 
 public class ProjectileTests
 {
-	static GameObject[] All(string name) { return System.Array.FindAll(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == name); }
 
 	[Fact]
 	public void J35_bullets_move_spread_and_go()
@@ -25,7 +24,7 @@ public class ProjectileTests
 		Assert.Equal(0.2f, a.transform.position.x, 4);
 		Assert.Equal(new Vector2(1, 2), b.rigidbody2D.velocity);
 		Assert.Equal(0.04f, c.rigidbody2D.velocity.x, 4);
-		var pellets = All("pellet(Clone)");
+		var pellets = World.All("pellet(Clone)");
 		Assert.Equal(new[] { 0.5f, -0.5f, 1f, -1f }, System.Array.ConvertAll(pellets, p => p.rigidbody2D.velocity.y));
 		Assert.All(pellets, p => Assert.Same(owner, p.GetComponent<bullet_up>().player));
 		Assert.True(d == null);
@@ -98,9 +97,9 @@ public class ProjectileTests
 			Assert.Equal(hitsEnemy, enemy.max == 4);
 			Assert.Equal(0f, enemy.rigidbody2D.velocity.y);
 			Assert.Equal(hitsPlayer, player.Damage);
-			Assert.Empty(All("boom(Clone)"));
+			Assert.Empty(World.All("boom(Clone)"));
 			Host.Run(1);
-			Assert.Equal(-0.05f, All("boom(Clone)")[0].transform.position.y, 4);
+			Assert.Equal(-0.05f, World.All("boom(Clone)")[0].transform.position.y, 4);
 			Assert.True(s == null);
 		}
 	}
@@ -114,9 +113,9 @@ public class ProjectileTests
 		g.rimit = 0.5f; g.explotion = boom;
 		g.SendMessage("OnCollisionEnter2D", new Collision2D(new GameObject("wall")));
 		World.Seconds(0.48f);
-		Assert.Empty(All("boom(Clone)"));
+		Assert.Empty(World.All("boom(Clone)"));
 		World.Seconds(0.04f);
-		Assert.Single(All("boom(Clone)"));
+		Assert.Single(World.All("boom(Clone)"));
 		Assert.True(g == null);
 		var roll = World.Add<obj_roll>("barrel");
 		roll.obj = boom;
@@ -126,15 +125,15 @@ public class ProjectileTests
 		roll.obj_crash = true;
 		roll.SendMessage("OnTriggerEnter2D", World.Player().GetComponent<BoxCollider2D>());
 		Host.Run(1);
-		Assert.Equal(2, All("boom(Clone)").Length);
+		Assert.Equal(2, World.All("boom(Clone)").Length);
 		var br = World.Add<Break>("break");
 		br.obj = World.Prefab<Rigidbody2D>("piece").gameObject;
 		br.obj_int = 3; br.x = 1; br.y = 2; br.space = 0.1f; br.rimit = 1;
 		Host.Run(1);
-		Assert.Single(All("piece(Clone)"));
+		Assert.Single(World.All("piece(Clone)"));
 		World.Seconds(0.3f);
-		Assert.Equal(3, All("piece(Clone)").Length);
-		Assert.All(All("piece(Clone)"), p => Assert.InRange(p.rigidbody2D.velocity.y, 0.6f, 2));
+		Assert.Equal(3, World.All("piece(Clone)").Length);
+		Assert.All(World.All("piece(Clone)"), p => Assert.InRange(p.rigidbody2D.velocity.y, 0.6f, 2));
 		World.Seconds(0.7f);
 		Assert.True(br == null);
 	}
@@ -153,7 +152,7 @@ public class ProjectileTests
 		m.SendMessage("OnCollisionEnter2D", new Collision2D(World.Player().gameObject));
 		Host.Run(1);
 		Assert.True(m == null);
-		Assert.Single(All("boom(Clone)"));
+		Assert.Single(World.All("boom(Clone)"));
 	}
 
 	[Fact]
@@ -187,13 +186,13 @@ public class ProjectileTests
 		World.Seconds(0.1f);
 		Assert.NotNull(GameObject.Find("flame"));
 		Assert.Equal(0.3f, grow.transform.localScale.x, 3);
-		Assert.Contains(All("spark(Clone)"), s => s.transform.position.y == 0);
+		Assert.Contains(World.All("spark(Clone)"), s => s.transform.position.y == 0);
 		fx.SendMessage("OnAnimationFinish");
 		yellow.SendMessage("OnAnimationFinish");
 		shard.SendMessage("OnBecameInvisible");
 		World.Seconds(0.1f);
 		Assert.True(fx == null && shard == null && timed == null && yellow.IsFinish);
-		Assert.Contains(All("spark(Clone)"), s => s.transform.position.y == -0.05f);
+		Assert.Contains(World.All("spark(Clone)"), s => s.transform.position.y == -0.05f);
 		World.Seconds(0.6f);
 		Assert.Null(GameObject.Find("flame"));
 		World.Seconds(0.2f);

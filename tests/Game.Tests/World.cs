@@ -1,5 +1,6 @@
 // The host's part for the tests: builds what a scene would hold and runs it through the stand-in.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -136,6 +137,8 @@ static class World
 	}
 
 	public static void Seconds(float s) { Host.Run((int)Math.Round(s / 0.02f)); }
+
+	public static GameObject[] All(string name) { return GameObject.FindGameObjectsWithTag("Untagged").Where(g => g.name == name).ToArray(); }
 
 	public static string Playing(AudioSource source) { return source.isPlaying ? source.clip.name : null; }
 }
