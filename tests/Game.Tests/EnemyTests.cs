@@ -90,7 +90,7 @@ public class EnemyTests
 		a.rigidbody2D.velocity = new Vector2(0, 0);
 		World.Seconds(0.5f);
 		Assert.Equal(0f, a.rigidbody2D.velocity.y);
-		Assert.True(a.rigidbody2D.velocity.x > 0 || World.All("shot").Length > 0 || a.move);
+		Assert.True(a.rigidbody2D.velocity.x > 0);
 	}
 
 	[Fact]
