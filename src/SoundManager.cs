@@ -47,11 +47,12 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	public void PlayBGM(int i){
+		AudioClip c = clip(BGM, i);
 		//同じ曲は最初からにしない
-		if (BGMsource.isPlaying && BGMsource.clip == clip(BGM, i)) {
+		if (BGMsource.isPlaying && BGMsource.clip == c) {
 			return;
 		}
-		play(BGMsource, clip(BGM, i));
+		play(BGMsource, c);
 	}
 
 	public void StopBGM(){
