@@ -59,8 +59,13 @@ public class SoundManager : MonoBehaviour {
 		BGMsource.Stop();
 	}
 
+	//効果音は前の音を止めずに重ねる
 	public void PlaySE(int i){
-		play(SEsource, clip(SE, i));
+		AudioClip c = clip(SE, i);
+		if (c != null) {
+			level();
+			SEsource.PlayOneShot(c);
+		}
 	}
 
 	public void PlayVoice(int i){

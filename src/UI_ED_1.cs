@@ -197,7 +197,7 @@ public class UI_ED_1 : MonoBehaviour {
 					break;
 
 				};
-			}else if(ALL < rank[0]){
+			}else if(ALL <= rank[0]){
 				message_rank.text = "F";
 				message_rank.fontSize = 28;
 				message_rank.color = Color.gray;

@@ -259,7 +259,7 @@ public class UI_stop_B : MonoBehaviour {
 	}
 
       }
-      else if(n < rank[0]){
+      else if(n <= rank[0]){
 	tex.text = "F";
 	tex.fontSize = 14;
 	tex.color = Color.gray;

@@ -184,6 +184,7 @@ public class UI_stop_C : MonoBehaviour {
   
   public void enable_child(){
     SoundManager.Instance.PlaySE(9);
+    sound[11] = false;
 
     foreach (Transform child in transform) {
       /*子供オブジェクトないのすべてコンポーネントを走査*/

@@ -60,14 +60,12 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = 0.02f;
 			Time.deltaTime = 0.02f * Time.timeScale;
 			now += Time.deltaTime;
-			foreach (GameObject go in objects.ToArray())
-				foreach (Component c in go.components.ToArray())
-				{
-					if (!(c is MonoBehaviour mb) || !mb.enabled || mb.destroyed || !Live(go)) continue;
-					if (!mb.started) { mb.started = true; Call(mb, "Start"); }
-					Call(mb, "Update");
-					if (Time.timeScale != 0) Call(mb, "FixedUpdate");
-				}
+			bool running = Time.timeScale != 0;
+			// Each phase runs for every behaviour before the next: Start, FixedUpdate (not while
+			// time is stopped), Update; one made during a phase starts next frame.
+			Phase(mb => { if (!mb.started) { mb.started = true; Call(mb, "Start"); } });
+			if (running) Phase(mb => { if (mb.started) Call(mb, "FixedUpdate"); });
+			Phase(mb => { if (mb.started) Call(mb, "Update"); });
 			foreach (Routine r in routines.ToArray())
 			{
 				if (r.owner.destroyed || r.owner.gameObject.destroyed) routines.Remove(r);
@@ -80,6 +78,13 @@ namespace UnityEngine
 			}
 			destroying.Clear();
 			if (loading != null) Load();
+		}
+
+		static void Phase(Action<MonoBehaviour> run)
+		{
+			foreach (GameObject go in objects.ToArray())
+				foreach (Component c in go.components.ToArray())
+					if (c is MonoBehaviour mb && mb.enabled && !mb.destroyed && Live(go)) run(mb);
 		}
 
 		static void Load()

@@ -260,7 +260,7 @@ public class EnemyTests
 		Assert.Empty(World.All("shell(Clone)"));
 		World.Seconds(0.2f);
 		Assert.Equal(2f, World.All("shell(Clone)")[0].rigidbody2D.velocity.x);
-		Assert.Equal("se6", World.Playing(SoundManager.Instance.SEsource));
+		Assert.Equal("se6 se6", World.Shots());
 		Assert.True(c.transform.rotation.z > 0);
 		World.Seconds(0.4f);
 		int fired = World.All("shell(Clone)").Length;
@@ -317,13 +317,13 @@ public class EnemyTests
 		Assert.True(b.move && Anim(b).GetBool("throw"));
 		b.SendMessage("Bomb_throw");
 		Assert.Equal(2, World.All("bombB").Length);
-		Assert.Equal("se16", World.Playing(sm.SEsource));
+		Assert.Equal("se16", World.Shots());
 		b.SendMessage("move_end");
 		Host.Run(1);
 		Assert.True(Anim(b).GetBool("shot"));
 		b.SendMessage("Shot_A");
 		Assert.Equal(new Vector2(-2, 0), World.All("shotA")[0].rigidbody2D.velocity);
-		Assert.Equal("se6", World.Playing(sm.SEsource));
+		Assert.Equal("se6", World.Shots());
 		b.SendMessage("Blink");
 		Host.Run(1);
 		Assert.Equal(0.5f, b.renderer.material.color.r, 3);
@@ -347,7 +347,7 @@ public class EnemyTests
 		Assert.Single(World.All("volt"));
 		Assert.Equal(-1f, b.transform.localScale.x);
 		b.SendMessage("hi_kick");
-		Assert.Equal("se15", World.Playing(SoundManager.Instance.SEsource));
+		Assert.Equal("se15", World.Shots());
 		Assert.True(player.Damage);
 		Assert.Equal(new Vector2(-4, 6), player.rigidbody2D.velocity);
 		b.max = 0;

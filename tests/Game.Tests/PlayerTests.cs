@@ -128,7 +128,7 @@ public class PlayerTests
 		Assert.Equal(100f, pp.voltage);
 		World.Seconds(3.1f);
 		Assert.Equal(1, PlayerPrefs.GetInt("mission1"));
-		Assert.Equal("se19", World.Playing(SoundManager.Instance.SEsource));
+		Assert.Equal("se17 se19", World.Shots());
 		pp.Point(5);
 		Assert.Equal(500, pp.point);
 		Assert.Equal(500, pp.pop);
@@ -230,14 +230,14 @@ public class PlayerTests
 		gun.With<pop_on>().pop = World.Pop();
 		gun.SendMessage("OnCollisionEnter2D", new Collision2D(p.gameObject));
 		Assert.Equal(new object[] { "MACHINE", 0.05f, gun.bullet }, new object[] { p.gun, p.bullet_time, p.bullet });
-		Assert.Equal(new[] { "se2", "voice7" }, new[] { World.Playing(sm.SEsource), World.Playing(sm.VoiceSource) });
+		Assert.Equal(new[] { "se2", "voice7" }, new[] { World.Shots(), World.Playing(sm.VoiceSource) });
 		Assert.Equal(new[] { 10f, 60f }, new[] { (float)pp.point, pp.voltage });
 		Assert.Equal("60", GameObject.Find("pop").GetComponentInChildren<Text>().text);
 		var food = World.Add<Item>("food");
 		food.mission2 = true;
 		food.SendMessage("OnCollisionEnter2D", new Collision2D(p.gameObject));
 		Host.Run(1);
-		Assert.Equal("se5", World.Playing(sm.SEsource));
+		Assert.Equal("se5", World.Shots());
 		Assert.Equal(1, PlayerPrefs.GetInt("mission2"));
 		Assert.Null(GameObject.Find("gun_item"));
 	}

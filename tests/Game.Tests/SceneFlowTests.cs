@@ -21,8 +21,7 @@ public class SceneFlowTests
 	[Fact]
 	public void J2_title_picks_a_movie_toggles_ranking_and_loads_the_stage()
 	{
-		var sm = World.Load("title");
-		sm.SE[2] = null;
+		World.Load("title");
 		PlayerPrefs.SetInt("Take", 3);
 		PlayerPrefs.SetInt("Stage_1-2", 500);
 		var t = World.Texts(2);
@@ -43,8 +42,9 @@ public class SceneFlowTests
 		World.Seconds(0.3f);
 		World.Press("Vertical", -1);
 		World.Seconds(0.3f);
+		World.Shots();
 		World.Press("Jump", 1);
-		Assert.Equal("se10", World.Playing(sm.SEsource));
+		Assert.Equal("se10 se2", World.Shots());
 		World.Seconds(1.9f);
 		Assert.Equal("title", Application.loadedLevelName);
 		World.Seconds(0.2f);
@@ -59,11 +59,12 @@ public class SceneFlowTests
 		SoundManager.Instance.PlayBGM(1);
 		SoundManager.Instance.PlayBGM(1);
 		SoundManager.Instance.PlaySE(3);
+		SoundManager.Instance.PlaySE(5);
 		SoundManager.Instance.PlayVoice(4);
 		SoundManager.Instance.PlaySE(99);
 		Assert.Equal("bgm1", World.Playing(sm.BGMsource));
 		Assert.True(sm.BGMsource.loop);
-		Assert.Equal("se3", World.Playing(sm.SEsource));
+		Assert.Equal("se3 se5", World.Shots());
 		Assert.Equal(0.5f, sm.SEsource.volume);
 		Assert.Equal("voice4", World.Playing(sm.VoiceSource));
 		sm.volume.Mute = true;
@@ -142,14 +143,13 @@ public class SceneFlowTests
 		count.count = World.Add<Text>("count");
 		Host.Run(1);
 		Assert.Equal("3", count.count.text);
-		Assert.Equal("se8", World.Playing(sm.SEsource));
-		sm.SEsource.Stop();
+		Assert.Equal("se8", World.Shots());
 		World.Seconds(0.9f);
 		Assert.Equal("3", count.count.text);
-		Assert.Null(World.Playing(sm.SEsource));
+		Assert.Empty(World.Shots());
 		World.Seconds(0.1f);
 		Assert.Equal("2", count.count.text);
-		Assert.Equal("se8", World.Playing(sm.SEsource));
+		Assert.Equal("se8", World.Shots());
 	}
 
 	static UI_stop_C Paused(int take)
@@ -160,9 +160,11 @@ public class SceneFlowTests
 		PlayerPrefs.SetInt("mission2", 2);
 		PlayerPrefs.SetInt("mission3", 1);
 		PlayerPrefs.SetInt("score_now", 171001);
-		World.Player().GetComponent<Player_point>().point = 1000;
-		World.Add<Text>("hud_child", World.Hud());
 		var pause = World.Pause();
+		Player p = World.Player();
+		p.bullet = Host.Prefab("bullet");
+		p.GetComponent<Player_point>().point = 1000;
+		World.Add<Text>("hud_child", World.Hud());
 		Host.Run(1);
 		World.Press("Pouse", 1);
 		return pause;
@@ -174,7 +176,7 @@ public class SceneFlowTests
 		var pause = Paused(2);
 		Assert.Null(GameObject.Find("hud_child"));
 		Assert.NotNull(GameObject.Find("Scere"));
-		Assert.Equal("se9", World.Playing(SoundManager.Instance.SEsource));
+		Assert.Equal("se9", World.Shots());
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(new[] { "2/15", "1" }, new[] { pause.take.text, pause.Scere.text });
 		World.Seconds(0.8f);
@@ -183,10 +185,20 @@ public class SceneFlowTests
 		Assert.Equal("171001", pause.aoudience_new.text);
 		Assert.Equal(Color.magenta, pause.aoudience_high.color);
 		World.Seconds(0.3f);
-		World.Press("Jump", 1);
-		Assert.Equal("se2", World.Playing(SoundManager.Instance.SEsource));
+		World.Press("Pouse", 1);
+		Host.Run(2);
+		Assert.Equal("se2", World.Shots());
 		Assert.NotNull(GameObject.Find("hud_child"));
 		Assert.Null(GameObject.Find("Scere"));
+		Assert.Equal(1f, Time.timeScale);
+		// A second pause sums its own points; a Fire1 confirm fires no shot.
+		GameObject.Find("Player").GetComponent<Player_point>().point = 5000;
+		World.Press("Pouse", 1);
+		World.Seconds(1.1f);
+		Assert.Equal("175000", pause.aoudience.text);
+		World.Press("Fire1", 1);
+		Host.Run(2);
+		Assert.Empty(World.All("bullet"));
 		Assert.Equal(1f, Time.timeScale);
 	}
 
@@ -236,16 +248,16 @@ public class SceneFlowTests
 		Host.Run(1);
 		Assert.Null(World.Playing(sm.BGMsource));
 		World.Seconds(1.5f);
-		Assert.Equal(new[] { "x1", "20000", "se3" }, new[] { r.mission_11.text, r.mission_1.text, World.Playing(sm.SEsource) });
+		Assert.Equal(new[] { "x1", "20000", "se3" }, new[] { r.mission_11.text, r.mission_1.text, World.Shots() });
 		World.Seconds(1);
-		Assert.Equal(new[] { "50000", "se5" }, new[] { r.mission_2.text, World.Playing(sm.SEsource) });
+		Assert.Equal(new[] { "50000", "se5" }, new[] { r.mission_2.text, World.Shots() });
 		World.Seconds(1);
-		Assert.Equal(new[] { "100000", "se2" }, new[] { r.mission_3.text, World.Playing(sm.SEsource) });
+		Assert.Equal(new[] { "100000", "se2" }, new[] { r.mission_3.text, World.Shots() });
 		World.Seconds(1);
 		Assert.Equal(new[] { "171000", "171000", "171000" }, new[] { r.aoudience.text, r.aoudience_new.text, r.aoudience_high.text });
 		Assert.Equal(Color.magenta, r.aoudience_high.color);
 		Assert.Equal(171000, PlayerPrefs.GetInt("highscore_Stage_1-1"));
-		Assert.Equal(new[] { "A++", "A++", "se11" }, new[] { r.rank_A.text, r.rank_B.text, World.Playing(sm.SEsource) });
+		Assert.Equal(new[] { "A++", "A++", "se11" }, new[] { r.rank_A.text, r.rank_B.text, World.Shots() });
 		World.Seconds(1.5f);
 		World.Press("Jump", 1);
 		Assert.Equal("Stage_1-2", Application.loadedLevelName);
@@ -256,11 +268,12 @@ public class SceneFlowTests
 	[Fact]
 	public void J7_rank_letters_at_and_around_the_thresholds()
 	{
-		foreach (var (points, letter) in new[] { (99, "F"), (101, "E"), (1000, "E"), (1001, "C"), (200001, "S") })
+		foreach (var (points, letter, sound) in new[] { (99, "F", "se7"), (100, "F", "se7"), (101, "E", "se8"), (1000, "E", "se8"), (1001, "C", "se8"), (200001, "S", "se12") })
 		{
 			var r = Result(points, 0);
 			World.Seconds(4.6f);
 			Assert.Equal(letter, r.rank_B.text);
+			Assert.EndsWith(sound, World.Shots());
 		}
 	}
 
@@ -364,7 +377,7 @@ public class SceneFlowTests
 		Assert.Equal(0, PlayerPrefs.GetInt("mission2", 9) + PlayerPrefs.GetInt("Take", 9));
 		Assert.Equal("bgm2", World.Playing(sm.BGMsource));
 		Assert.Equal(60, Application.targetFrameRate);
-		Assert.Equal("se4", World.Playing(sm.SEsource));
+		Assert.Equal("se4", World.Shots());
 		s.SendMessage("OnBecameInvisible");
 		Assert.False(s.enabled);
 		World.Add<FPS>("mute").mute = true;

@@ -87,7 +87,7 @@ public class TitleEntryTests
 		Assert.Equal(36, ed.message.fontSize);
 		World.Seconds(0.5f);
 		Assert.Equal("B", ed.message_rank.text);
-		Assert.Equal("se9", World.Playing(SoundManager.Instance.SEsource));
+		Assert.Equal("se9", World.Shots());
 		Assert.Null(World.Playing(SoundManager.Instance.BGMsource));
 		World.Seconds(0.9f);
 		Assert.Equal("Ending_1", Application.loadedLevelName);
@@ -100,11 +100,12 @@ public class TitleEntryTests
 	[Fact]
 	public void J14_ending_rank_letter_at_and_below_the_thresholds()
 	{
-		foreach (var (total, letter) in new[] { (50, "F"), (300, "C"), (301, "B"), (701, "S") })
+		foreach (var (total, letter, sound) in new[] { (50, "F", "se7"), (100, "F", "se7"), (300, "C", "se8"), (301, "B", "se9"), (701, "S", "se12") })
 		{
 			var ed = Ending(total, 0);
 			World.Seconds(2.1f);
 			Assert.Equal(letter, ed.message_rank.text);
+			Assert.Equal(sound, World.Shots());
 		}
 	}
 

@@ -140,5 +140,14 @@ static class World
 
 	public static GameObject[] All(string name) { return GameObject.FindGameObjectsWithTag("Untagged").Where(g => g.name == name).ToArray(); }
 
+	// The effects sounded since the last call, by clip name.
+	public static string Shots()
+	{
+		var shots = SoundManager.Instance.SEsource.shots;
+		string names = string.Join(" ", shots.Select(c => c.name));
+		shots.Clear();
+		return names;
+	}
+
 	public static string Playing(AudioSource source) { return source.isPlaying ? source.clip.name : null; }
 }
