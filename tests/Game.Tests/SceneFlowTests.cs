@@ -135,7 +135,7 @@ public class SceneFlowTests
 	[Fact]
 	public void J5_countdown_shows_each_second_with_one_sound()
 	{
-		var sm = World.Load("Stage_1-1");
+		World.Load("Stage_1-1");
 		World.Player();
 		var hud = World.Hud();
 		hud.timer = 3;
