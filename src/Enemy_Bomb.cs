@@ -1,11 +1,12 @@
 /*
- * Sets the throw animation flags and spawns a bomb prefab with an upward speed of 2.5, offset by
- * xx and yy and moving sideways at bb.
+ * Move sets the throw animation flags and, by the facing side, the offset xx, yy and the sideways
+ * speed bb (b) with which Bomb_throw spawns a bomb prefab at an upward speed of 2.5.
  */
 using UnityEngine;
 
 public class Enemy_Bomb : MonoBehaviour {
 	public GameObject bullet2; // プレハブ弾２
+	public float b; // 投げる速さ
 
 	protected Animator animator;
 
@@ -26,6 +27,10 @@ public class Enemy_Bomb : MonoBehaviour {
 	public void Move(){
 		animator.SetBool("sit", true);
 		animator.SetBool("throw", true);
+		float s = Mathf.Sign(transform.localScale.x); // 向き
+		xx = 0.05f * s;
+		yy = 0.05f;
+		bb = b * s;
 		
 	}
 	//弾の終了

@@ -93,14 +93,16 @@ public class Enemy_Spawn : MonoBehaviour {
 	private void OnTriggerExit2D(Collider2D col){
 		if(col.gameObject.tag =="Ground" && camera_on && g == col.gameObject){
 			on=true;
+			g=null;
 		}
 		if(col.gameObject.tag =="Object" && camera_on && g == col.gameObject){
 			on=true;
+			g=null;
 		}
 	}
 	public IEnumerator link(){
 		yield return new WaitForSeconds(0.05f);
-		on = false;
+		if(g != null){on = false;}
 	}
 
 }

@@ -250,7 +250,7 @@ public class Enemy_boss_A : MonoBehaviour {
 				SoundManager.Instance.PlaySE (15);
 				
 			player.SendMessage("Blink");
-				player.rigidbody2D.velocity=new Vector2(-2*shot_pow,6);
+				player.rigidbody2D.velocity=new Vector2(Mathf.Sign(dx)*2*shot_pow,6);
 				
 				
 				

@@ -50,7 +50,7 @@ public class Enemy_boss_AI : MonoBehaviour {
 
 		}
 
-		if (wall2) {
+		else if (wall2) {
 
 			move_random();
 		}

@@ -4,7 +4,7 @@
  * shared lock: while it is true, movement and firing are skipped and the fire timer stops. Both
  * roll and Blink set it, and their coroutines clear it. After a hit, link sets muteki, and
  * FixedUpdate then counts that down before handing gauge gains back to Player_point through
- * change.
+ * change. A pause press is caught each frame in Update and handled at the next physics step.
  */
 using UnityEngine;
 using System.Collections;
@@ -37,6 +37,7 @@ public class Player : MonoBehaviour {
 	public float roll_time_rimit;	//ローリング時間限界
 	float roll_time;	//ローリング時間
 	public bool rolling;	//ローリング中
+	bool pouse;	//一時停止ボタンの押下
 
 
 
@@ -46,11 +47,18 @@ public class Player : MonoBehaviour {
 
 		timer = bullet_time; // 撃てる状態にする
 	}
+	void Update () {
+		// A press made while time is stopped confirms the pause menu instead.
+		if (Input.GetButtonDown ("Pouse") && Time.deltaTime > 0) {
+			pouse = true;
+		}
+	}
 	void FixedUpdate () {
 
 		// Only acts when the score canvas clone exists: it hides the score UI and calls
 		// enable_child on the pause UI.
-		if (Input.GetButtonDown ("Pouse")) {
+		if (pouse) {
+			pouse = false;
 			//キャンバス取得
 			GameObject canvas = GameObject.Find("Canvas_UI_score(Clone)");
 

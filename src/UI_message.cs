@@ -45,7 +45,7 @@ public class UI_message : MonoBehaviour {
 			s = txtArray[mes_array];
 
 			if(mes_int >= s.Length){
-				timer2 += Time.deltaTime;
+				timer2 += timer;
 				if (timer2 > mes_spd * 3) {
 					timer2 = 0;
 					mes_int = 0;

@@ -131,7 +131,7 @@ public class UI_ranking : MonoBehaviour {
     /*Scoreを取得するためのオブジェクト*/
     int s_dataB = PlayerPrefs.GetInt("Score_ALL_"+stage_num,0);
     if(s_dataB != 0){
-      setRanking(s_dataB, PlayerPrefs.GetString ("movie_name_"+stage_num));
+      setRanking(s_dataB, PlayerPrefs.GetString ("movie_name_"+stage_num).Replace("|", ""));
     }
     saveRanking();
     

@@ -33,7 +33,7 @@ public class bullet_p : MonoBehaviour {
 	}
 	private void OnTriggerEnter2D(Collider2D col){
 		if(col.gameObject.tag == "Player"){
-			if(col.gameObject.transform.position.y < col.bounds.center.y){
+			if(col.gameObject.transform.position.y < transform.position.y){
 				up = true;
 			}
 			on = true;

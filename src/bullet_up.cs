@@ -64,25 +64,25 @@ public class bullet_up : MonoBehaviour {
 			Box_point B1 = col.gameObject.GetComponent<Box_point>();
 			int po1 = B1.point;
 			float vo1 = B1.voltage;
-			// Only boxes worth points credit the owner; the explotion loop below has no such check
-			// and also runs when player is set.
+			// Only boxes worth points credit the owner or, with no owner, an explotion's players.
 			if(B1.point >0){
 			P1.Voltage(vo1);
 			P1.Point(po1);
 			if(P1.pop != 0){
 				SendMessage("on", P1.pop);
 					}}}
-			if(explotion && players != null){
+			else if(explotion && players != null){
 				for(int i=0;i<players.Length;i++){
 					Player_point P2 = players[i].gameObject.GetComponent<Player_point>();
 					Box_point B1 = col.gameObject.GetComponent<Box_point>();
 					int po = B1.point;
 					float vo = B1.voltage;
+					if(po >0){
 					P2.Voltage(vo);
 					P2.Point(po);
 					if(P2.pop != 0){
 						SendMessage("on", P2.pop);
-					}
+					}}
 				}}
 		}
 	}

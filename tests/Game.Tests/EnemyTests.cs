@@ -152,10 +152,13 @@ public class EnemyTests
 		var a = Soldier(2);
 		var bomb = a.With<Enemy_Bomb>();
 		bomb.bullet2 = a.bullet2;
+		bomb.b = 2;
 		a.move = true;
 		Host.Run(1);
 		bomb.Move();
 		Assert.True(Anim(a).GetBool("throw"));
+		bomb.Bomb_throw();
+		Assert.Equal(new Vector2(2, 2.5f), World.All("bomb")[0].rigidbody2D.velocity);
 		a.SendMessage("move_end");
 		Assert.False(a.move || Anim(a).GetBool("throw"));
 	}
@@ -349,7 +352,7 @@ public class EnemyTests
 		b.SendMessage("hi_kick");
 		Assert.Equal("se15", World.Shots());
 		Assert.True(player.Damage);
-		Assert.Equal(new Vector2(-4, 6), player.rigidbody2D.velocity);
+		Assert.Equal(new Vector2(4, 6), player.rigidbody2D.velocity);
 		b.max = 0;
 		World.Seconds(1.4f);
 		Assert.True(b == null);

@@ -171,6 +171,7 @@ public class PlayerTests
 		p.transform.localScale = new Vector3(-1, 1, 1);
 		var shot = World.Add<bullet_up>("shot");
 		shot.player = p.gameObject;
+		shot.explotion = true;
 		shot.With<pop_on>().pop = World.Pop();
 		Host.Run(1);
 		Assert.True(shot.transform.rotation.y > 0);
@@ -285,7 +286,7 @@ public class PlayerTests
 		zone.SendMessage("OnTriggerExit2D", body);
 		World.Seconds(0.5f);
 		Assert.Equal(4f, pp.voltage);
-		body.offset = new Vector2(0, 0.1f);
+		zone.transform.position = new Vector3(0, 0.1f, 0);
 		zone.SendMessage("OnTriggerEnter2D", body);
 		Input.Hold("Vertical", -1);
 		World.Seconds(0.5f);

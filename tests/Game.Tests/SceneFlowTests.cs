@@ -166,7 +166,7 @@ public class SceneFlowTests
 		p.GetComponent<Player_point>().point = 1000;
 		World.Add<Text>("hud_child", World.Hud());
 		Host.Run(1);
-		World.Press("Pouse", 1);
+		World.Press("Pouse", 1, 2);
 		return pause;
 	}
 
