@@ -15,7 +15,6 @@ public class Enemy_AI_A : MonoBehaviour {
 	bool wall;
 	bool holl;
 	public bool Bomb;
-	private static System.Collections.Generic.Dictionary<string, int> af;
 	// Use this for initialization
 	void Start () {
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.Collections.Generic;
 
 public class UI_stop_B : MonoBehaviour {
 
@@ -38,7 +37,6 @@ public class UI_stop_B : MonoBehaviour {
   int new_s;
   int now_s;
   int high_s;
-  static Dictionary<string, int> ad;
   public int[] rank;
   public Text rank_A;
   public Text rank_B;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.Collections.Generic;
 
 public class UI_stop_C : MonoBehaviour {
 
@@ -33,7 +32,6 @@ public class UI_stop_C : MonoBehaviour {
   int new_s;
   int now_s;
   int high_s;
-  static Dictionary<string, int> ae;
   // Use this for initialization
   void Start () {
     
