@@ -69,7 +69,7 @@ public class Item : MonoBehaviour {
 				num = Mathf.CeilToInt(point_item * points.voltage / 10);
 			}
 			// The message goes to components on this item itself, not on the player.
-			base.SendMessage("on", num);
+			SendMessage("on", num);
 			Destroy (this.gameObject);
 
 		}

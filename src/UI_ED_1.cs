@@ -32,10 +32,10 @@ public class UI_ED_1 : MonoBehaviour {
 			// Use this for initialization
 	void Start () {
 		
-		TextAsset srcText = (TextAsset)Resources.Load(mes) as TextAsset;
+		TextAsset srcText = Resources.Load(mes) as TextAsset;
 		// Line breaks right after ';' are dropped, then the text is split on ';', so each
 		// ';'-terminated chunk is one segment.
-		txtArray = srcText.text.Replace(";\n",";").Split(";\n"[0]);
+		txtArray = srcText.text.Replace(";\n",";").Split(';');
 		
 		// Reads stage_Langth + 1 saved scores, with keys stage_Name1 upward, so stg_score needs at
 		// least that many slots.
@@ -196,7 +196,7 @@ public class UI_ED_1 : MonoBehaviour {
 					rs = 7;
 					break;
 
-				};
+				}
 			}else if(ALL <= rank[0]){
 				message_rank.text = "F";
 				message_rank.fontSize = 28;

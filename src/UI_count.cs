@@ -22,23 +22,23 @@ public class UI_count : MonoBehaviour {
 
 		//一秒ごとに数値を変える
 		if (f <= 1) {
-			count.text = (1).ToString();
+			count.text = "1";
 			sound(0);
 				
 		} else if (f <= 2) {
-			count.text = (2).ToString();
+			count.text = "2";
 			sound(1);
 				
 		} else if (f <= 3) {
-			count.text = (3).ToString();
+			count.text = "3";
 			sound(2);
 				
 		} else if (f <= 4) {
-			count.text = (4).ToString();
+			count.text = "4";
 			sound(3);
 
 		} else if (f <= 5) {
-			count.text = (5).ToString();
+			count.text = "5";
 			sound(4);
 		}
 	}

@@ -120,8 +120,8 @@ public class UI_input : MonoBehaviour {
 	void setMes(string str){	//txt文を読みこんでくる
 
 		// The resource is reloaded and re-split on every frame that text plays.
-		TextAsset srcText = (TextAsset) Resources.Load(str) as TextAsset;
-		txtArray = srcText.text.Replace(";\n",";").Split(";\n"[0]);
+		TextAsset srcText = Resources.Load(str) as TextAsset;
+		txtArray = srcText.text.Replace(";\n",";").Split(';');
 		
 		// mes_array passes the last segment only after its hold, so the reset happens on the
 		// following frame.

@@ -37,7 +37,7 @@ public class UI_message : MonoBehaviour {
 	void setMes ()
 	{
 		string message_text = (Resources.Load (mes) as TextAsset).text;
-		txtArray = message_text.Replace (";" + "\n", ";").Split (';');
+		txtArray = message_text.Replace (";\n", ";").Split (';');
 
 		if (mes_array >= txtArray.Length){
 			sen_change();

@@ -23,11 +23,11 @@ public class UI_ranking : MonoBehaviour {
     string n = PlayerPrefs.GetString(RANKING_PREF_KEY + "_name");
 
     if(s.Length > 0){
-      string[] s_split = s.Split(";"[0]);
+      string[] s_split = s.Split(';');
       /*ランキングの配列の長さを設定*/
       ranking = new int[RANKING_NUM];
        
-      string[] n_split = n.Split("|"[0]);
+      string[] n_split = n.Split('|');
       name = new string[RANKING_NUM];
       for(int i = 0; i < s_split.Length && i < RANKING_NUM; i++){
         ranking[i] = int.Parse(s_split[i]);
@@ -94,7 +94,7 @@ public class UI_ranking : MonoBehaviour {
       }
       else{
 	ranking_level.text += rank_n + (i+1) + " " + name[i] + " \n";
-	ranking_name.text += string.Empty + ranking [i] + " people\n";
+	ranking_name.text += ranking [i] + " people\n";
       }
       Debug.Log ("ranking write" + ranking [i] + "ranking length" + ranking.Length); 
       Debug.Log (rank_n + (i+1) + " " + ranking [i] + " people\n");
@@ -110,10 +110,10 @@ public class UI_ranking : MonoBehaviour {
     Debug.Log("name " + name[0]);  
 
     TextAsset tex = Resources.Load (RANKING_PREF_KEY) as TextAsset;
-    txtArray = tex.text.Replace(";\n",";").Split (";\n" [0]);
+    txtArray = tex.text.Replace(";\n",";").Split (';');
 
     TextAsset tex2 = Resources.Load (RANKING_PREF_KEY +"_name") as TextAsset;
-    txtArray2 = tex2.text.Replace(";\n",";").Split (";\n" [0]);
+    txtArray2 = tex2.text.Replace(";\n",";").Split (';');
     
     if(ranking[0] == 0){
       for(int i = 0; i < txtArray.Length; i++){

@@ -30,7 +30,7 @@ public class UI_stop_A : MonoBehaviour {
     string stage = Application.loadedLevelName;
     int stage_L = stage.Length;
     string stage_name = stage.Substring(stage_L-1);
-    Scere.text = stage_name.ToString();
+    Scere.text = stage_name;
 
     //今回のスコア取得
     PlayerPrefs.SetInt("mission1",0);

@@ -200,7 +200,7 @@ public class UI_stop_C : MonoBehaviour {
     stage_name = Application.loadedLevelName;
     int stage_L = stage_name.Length;
     string stage_name_a = stage_name.Substring(stage_L-1);
-    Scere.text = stage_name_a.ToString();
+    Scere.text = stage_name_a;
     
     timer_on = true;
 
