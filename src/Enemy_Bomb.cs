@@ -47,7 +47,7 @@ public class Enemy_Bomb : MonoBehaviour {
 		Ene.move = false;
 	}
 	public void Bomb_throw (){
-		GameObject S = Instantiate(bullet2, new Vector2(transform.position.x + xx, transform.position.y + yy), Quaternion.identity) as GameObject;
+		S = Instantiate(bullet2, new Vector2(transform.position.x + xx, transform.position.y + yy), Quaternion.identity) as GameObject;
 		// Strips the "(Clone)" suffix Unity adds, so the bomb keeps the prefab's name.
 		S.name = S.name.Replace ("(Clone)", string.Empty);
 		S.rigidbody2D.velocity = new Vector2(bb, 2.5f);

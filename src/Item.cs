@@ -31,10 +31,10 @@ public class Item : MonoBehaviour {
 			//もし武器だったら（弾だったら）
 			if(bullet != null){
 
-				Player Bullet_up = col.gameObject.GetComponent<Player> ();	//プレイヤの弾を取得
-				Bullet_up.bullet_time = gun_time;
-				Bullet_up.gun = gun;
-				Bullet_up.bullet = bullet;
+				Player player = col.gameObject.GetComponent<Player> ();	//プレイヤの弾を取得
+				player.bullet_time = gun_time;
+				player.gun = gun;
+				player.bullet = bullet;
 				
 				//SE
 				SoundManager.Instance.PlaySE(2);

@@ -108,8 +108,8 @@ public class UI_input : MonoBehaviour {
 		PlayerPrefs.SetString ("movie_name_" + sub, mes);
 		
 		//InputFieldはけす
-		GameObject MainCamera = GameObject.Find("InputField");
-		MainCamera.SetActiveRecursively(false); // 対象の子以下のゲームオブジェクトを全て消す
+		GameObject field_object = GameObject.Find("InputField");
+		field_object.SetActiveRecursively(false); // 対象の子以下のゲームオブジェクトを全て消す
 		message.text = string.Empty;
 		
 		MOVE = "hyouji";

@@ -215,8 +215,8 @@ public class UI_stop_C : MonoBehaviour {
       GameObject obj = child.gameObject;
       obj.SetActiveRecursively(false);
     }
-    GameObject UI_stage  = GameObject.Find ("Canvas_UI_score(Clone)");
-    UI_stage stage = UI_stage.GetComponent<UI_stage>();
+    GameObject canvas  = GameObject.Find ("Canvas_UI_score(Clone)");
+    UI_stage stage = canvas.GetComponent<UI_stage>();
     stage.enable_child();
     Time.timeScale = 1;
     timer_on = false;

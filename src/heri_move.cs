@@ -92,9 +92,9 @@ public class heri_move : MonoBehaviour {
 			if(!Damage){
 				Damage = true;
 				gameObject.rigidbody2D.velocity = (new Vector2 (0, -2));
-				var collider = gameObject.transform.FindChild("voltage_area").gameObject;
-				collider.renderer.enabled=true;
-				collider.GetComponent<CircleCollider2D>().enabled = true;
+				var voltage_area = gameObject.transform.FindChild("voltage_area").gameObject;
+				voltage_area.renderer.enabled=true;
+				voltage_area.GetComponent<CircleCollider2D>().enabled = true;
 			}
 		}
 
